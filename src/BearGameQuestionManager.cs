@@ -1,7 +1,6 @@
 using EduUtils;
 using EduUtils.Events;
 using EduUtils.GameUtil;
-using EduUtils.GUI.Screens;
 using EduUtils.Sound;
 using EduUtils.Visual;
 using Scripts.Interface;

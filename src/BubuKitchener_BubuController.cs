@@ -1,5 +1,4 @@
 using DG.Tweening;
-using EduUtils.Shapes;
 using EduUtils.Visual;
 using System.Collections;
 using UnityEngine;

@@ -4,7 +4,6 @@ using System.Collections;
 using UnityEngine;
 using DG;
 using DG.Tweening;
-using DG.Tweening.Core;
 using EduUtils.Visual;
 
 /// <summary>

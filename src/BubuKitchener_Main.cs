@@ -2,7 +2,6 @@ using EduUtils.Common;
 using EduUtils.Events;
 using EduUtils.GameUtil;
 using EduUtils.Interface;
-using EduUtils.Shapes;
 using EduUtils.Sound;
 using EduUtils.Visual;
 using Scripts.Interface;

@@ -2,7 +2,6 @@ using DG.Tweening;
 using EduUtils;
 using EduUtils.Events;
 using EduUtils.GameUtil;
-using EduUtils.GUI.Screens;
 using EduUtils.Visual;
 using System;
 using System.Collections;

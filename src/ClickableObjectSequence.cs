@@ -6,7 +6,6 @@ using EduUtils.Events;
 using System;
 using EduUtils.Visual;
 using EduUtils.GameUtil;
-using EduUtils.GUI.Screens;
 using EduUtils;
 
 /// <summary>

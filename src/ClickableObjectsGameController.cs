@@ -1,6 +1,5 @@
 using EduUtils;
 using EduUtils.GameUtil;
-using EduUtils.GUI.Screens;
 using EduUtils.Sound;
 using Scripts.Interface;
 using System.Collections;

@@ -103,7 +103,7 @@ public class FairySort : MonoBehaviour
             // Child 1 is the good variant and child 0 the bad one; the first N visited get child
             // 1, where N is this round's count.
             randomT.setCurrentChildIndex(haveGood < goodElementsSequence[stepIndex] ? 1 : 0);
-            uint indexChild = randomT.CurrentChildIndex;
+            int indexChild = randomT.CurrentChildIndex;
             ObjectSequence subChild = randomT.CurrentChild.GetComponent<ObjectSequence>();
             if (indexChild == 1)
             {

@@ -5,8 +5,6 @@ using EduUtils.Interface;
 using EduUtils.Interface.Events;
 using EduUtils.Interface.Navigation;
 using Scripts.Interface;
-using Scripts.Interface.SO.Mini;
-using Scripts.Interface.Utils;
 
 /// <summary>
 /// Menu button that opens a game video, or shows the purchase prompt when the game is not owned.

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 using EduUtils.Events;
 using EduUtils.GameUtil;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using EduUtils;
 using EduUtils.Events;
 using EduUtils.GameUtil;
-using EduUtils.GUI.Screens;
-using EduUtils.Image;
 using System;
 using System.Collections;
 using System.Collections.Generic;

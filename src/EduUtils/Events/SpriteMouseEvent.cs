@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace EduUtils.Events
+{
+    public class SpriteMouseEvent : GenericMouseEvent<SpriteRenderer>
+    {
+    }
+}

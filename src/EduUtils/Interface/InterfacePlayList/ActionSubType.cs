@@ -1,0 +1,8 @@
+namespace EduUtils.Interface.InterfacePlayList
+{
+    public enum ActionSubType
+    {
+        NONE,
+        NONE_BLOCKING_OUTRO
+    }
+}

@@ -1,0 +1,6 @@
+using EduUtils.Visual;
+
+public class FairyElement : ObjectSequence
+{
+    public bool collected;
+}
