@@ -42,29 +42,30 @@ namespace UnityEngine.SceneManagement
                 return null;
             }
             pendingScene = sceneName;
-            pendingOperation = new AsyncOperation();
+            pendingOperation = pendingOperation ?? new AsyncOperation();
             return pendingOperation;
         }
 
         public static void LoadNow(string sceneName)
         {
+            AsyncOperation operation = pendingOperation;
             pendingScene = null;
+            pendingOperation = null;
             activeScene = new Scene { name = sceneName };
             Engine.LoadScene(sceneName, scenes[sceneName]);
+            if (operation != null)
+            {
+                operation.isDone = true;
+            }
             sceneLoaded?.Invoke(activeScene, LoadSceneMode.Single);
         }
 
         internal static void ProcessPendingLoad()
         {
-            if (pendingScene == null)
+            if (pendingScene != null)
             {
-                return;
+                LoadNow(pendingScene);
             }
-            string sceneName = pendingScene;
-            AsyncOperation operation = pendingOperation;
-            pendingScene = null;
-            LoadNow(sceneName);
-            operation.isDone = true;
         }
     }
 }
