@@ -1,0 +1,100 @@
+using System.Linq;
+using EduUtils.GameUtil;
+using EduUtils.Visual;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class Game1Tests
+    {
+        private static A_LetterElement[] Shapes()
+        {
+            return Object.FindObjectsOfType<A_LetterElement>().OrderBy(e => e.name).ToArray();
+        }
+
+        private static string Picture(A_LetterElement shape)
+        {
+            return shape.CurrentChild.GetComponent<ObjectSequence>().CurrentChild.name;
+        }
+
+        private static bool Shown(A_LetterElement shape)
+        {
+            return !shape.InTransition && shape.desintegrationFX.Desintegration < 0.5f;
+        }
+
+        private static int Lives()
+        {
+            return Object.FindObjectOfType<LifeHUD>().transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void FindingEveryGoodPictureWins()
+        {
+            using var play = new Play("cap1game1");
+            for (int round = 0; round < 20 && !play.Output.Contains("[scene] Video"); round++)
+            {
+                foreach (A_LetterElement shape in Shapes().Where(s => s.isGoodElement && Shown(s)))
+                {
+                    play.Do("click " + shape.name);
+                }
+                play.Do("wait 2.5");
+            }
+            play.Do("wait 0.1");
+            Assert.Contains("[scene] Video", play.Output);
+            Assert.Contains("Playing video c1o1g.mp4", play.Output);
+        }
+
+        [Fact]
+        public void HoverSpeaksThePictureAndAFinishedSetDealsTheNext()
+        {
+            using var play = new Play("cap1game1");
+            A_LetterElement[] good = Shapes().Where(s => s.isGoodElement).ToArray();
+            A_LetterElement bad = Shapes().First(s => !s.isGoodElement);
+            Assert.Contains("[sound] " + Picture(good[0]), play.Do("hover " + good[0].name));
+            Assert.Contains("[sound] " + Picture(bad), play.Do("hover " + bad.name));
+
+            foreach (A_LetterElement shape in good)
+            {
+                Assert.Contains("[sound] good", play.Do("click " + shape.name));
+                Assert.Single(Object.FindObjectsOfType<ParticleSystemCleaner>());
+                Assert.True(shape.InTransition);
+                play.Do("wait 1.2");
+            }
+            Assert.Contains("[animation] head: bubugood", play.Output);
+            play.Do("wait 1.2");
+            Assert.All(Shapes(), s => Assert.True(Shown(s)));
+            Assert.Contains(Shapes(), s => s.isGoodElement);
+        }
+
+        [Fact]
+        public void BadShapesCostLivesAndTheLastOneLoses()
+        {
+            using var play = new Play("cap1game1");
+            for (int round = 0; round < 20 && !play.Output.Contains("[scene] Video"); round++)
+            {
+                A_LetterElement bad = Shapes().FirstOrDefault(s => !s.isGoodElement && Shown(s));
+                if (bad != null)
+                {
+                    int before = Lives();
+                    string output = play.Do("click " + bad.name);
+                    Assert.Contains("[sound] bad", output);
+                    Assert.Contains("[animation] head: bububad", output);
+                    if (before == 1)
+                    {
+                        break;
+                    }
+                    Assert.Equal(before - 1, Lives());
+                    play.Do("wait 1.2", "click " + bad.name);
+                    Assert.Equal(before - 1, Lives());
+                }
+                else
+                {
+                    play.Do("click " + Shapes().First(s => s.isGoodElement && Shown(s)).name, "wait 2.5");
+                }
+            }
+            play.Do("wait 0.1");
+            Assert.Contains("Playing video c1o1b.mp4", play.Output);
+        }
+    }
+}
