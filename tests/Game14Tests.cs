@@ -1,8 +1,8 @@
 using System.Linq;
-using EduUtils.GameUtil;
 using EduUtils.Visual;
 using UnityEngine;
 using Xunit;
+using static Tests.GameAssert;
 
 namespace Tests
 {
@@ -23,11 +23,6 @@ namespace Tests
             return RightWand() == "wand1" ? "wand2" : "wand1";
         }
 
-        private static int Lives()
-        {
-            return Object.FindObjectOfType<LifeHUD>().transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
-        }
-
         [Fact]
         public void CountingTheVowelsOfEveryWordWins()
         {
@@ -44,8 +39,7 @@ namespace Tests
             Assert.Equal(1, elf.CurrentChildIndex);
             Assert.DoesNotContain("[scene] Video", play.Do("wait 1.5"));
             play.Do("wait 0.6");
-            Assert.Contains("[scene] Video", play.Output);
-            Assert.Contains("Playing video c1o14g.mp4", play.Output);
+            EndsWithOutro(play, "c1o14g.mp4");
         }
 
         [Fact]
@@ -84,8 +78,8 @@ namespace Tests
             string[] others = Enumerable.Range(1, 4).Select(n => "wand" + n).Where(w => w != right && w != wrong).ToArray();
             play.Do("click " + others[0]);
             Assert.Equal(1, Lives());
-            play.Do("click " + others[1], "wait 0.1");
-            Assert.Contains("Playing video c1o14b.mp4", play.Output);
+            play.Do("click " + others[1]);
+            EndsWithOutro(play, "c1o14b.mp4");
         }
     }
 }

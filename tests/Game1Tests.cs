@@ -1,8 +1,8 @@
 using System.Linq;
-using EduUtils.GameUtil;
 using EduUtils.Visual;
 using UnityEngine;
 using Xunit;
+using static Tests.GameAssert;
 
 namespace Tests
 {
@@ -23,11 +23,6 @@ namespace Tests
             return !shape.InTransition && shape.desintegrationFX.Desintegration < 0.5f;
         }
 
-        private static int Lives()
-        {
-            return Object.FindObjectOfType<LifeHUD>().transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
-        }
-
         [Fact]
         public void FindingEveryGoodPictureWins()
         {
@@ -40,9 +35,7 @@ namespace Tests
                 }
                 play.Do("wait 2.5");
             }
-            play.Do("wait 0.1");
-            Assert.Contains("[scene] Video", play.Output);
-            Assert.Contains("Playing video c1o1g.mp4", play.Output);
+            EndsWithOutro(play, "c1o1g.mp4");
         }
 
         [Fact]
@@ -93,8 +86,7 @@ namespace Tests
                     play.Do("click " + Shapes().First(s => s.isGoodElement && Shown(s)).name, "wait 2.5");
                 }
             }
-            play.Do("wait 0.1");
-            Assert.Contains("Playing video c1o1b.mp4", play.Output);
+            EndsWithOutro(play, "c1o1b.mp4");
         }
     }
 }

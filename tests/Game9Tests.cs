@@ -1,8 +1,8 @@
 using System.Linq;
-using EduUtils.GameUtil;
 using EduUtils.Visual;
 using UnityEngine;
 using Xunit;
+using static Tests.GameAssert;
 
 namespace Tests
 {
@@ -28,11 +28,6 @@ namespace Tests
             return Item().CurrentChildIndex == 1 ? "basket" : "bubu";
         }
 
-        private static int Lives()
-        {
-            return Object.FindObjectOfType<LifeHUD>().transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
-        }
-
         private static string PlayRight(Play play)
         {
             for (int i = 0; i < 10 && !play.Output.Contains("[scene] Video"); i++)
@@ -49,8 +44,7 @@ namespace Tests
             PlayRight(play);
             Assert.Equal(4, play.Output.Split('\n').Count(l => l.StartsWith("[sound] good")));
             Assert.DoesNotContain("No more elements!", play.Output);
-            Assert.Contains("[scene] Video", play.Output);
-            Assert.Contains("Playing video c1o9g.mp4", play.Output);
+            EndsWithOutro(play, "c1o9g.mp4");
         }
 
         [Fact]
@@ -62,7 +56,7 @@ namespace Tests
             PlayRight(play);
             Assert.Equal(3, play.Output.Split('\n').Count(l => l.StartsWith("[sound] good")));
             Assert.Contains("No more elements!", play.Output);
-            Assert.Contains("Playing video c1o9g.mp4", play.Output);
+            EndsWithOutro(play, "c1o9g.mp4");
         }
 
         [Fact]
@@ -90,8 +84,8 @@ namespace Tests
                 Assert.Equal(lives - 1, Lives());
                 play.Do("click " + Right(), "wait 0.6");
             }
-            play.Do("click " + Wrong(), "wait 0.1");
-            Assert.Contains("Playing video c1o9b.mp4", play.Output);
+            play.Do("click " + Wrong());
+            EndsWithOutro(play, "c1o9b.mp4");
         }
     }
 }

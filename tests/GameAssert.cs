@@ -1,0 +1,25 @@
+using System.Linq;
+using EduUtils.GameUtil;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// What the game tests check alike: the lives shown and the end in the Video scene.
+    /// </summary>
+    public static class GameAssert
+    {
+        public static int Lives()
+        {
+            return Object.FindObjectOfType<LifeHUD>().transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
+        }
+
+        public static void EndsWithOutro(Play play, string movie)
+        {
+            play.Do("wait 0.1");
+            Assert.Contains("[scene] Video", play.Output);
+            Assert.Contains("Playing video " + movie, play.Output);
+        }
+    }
+}
