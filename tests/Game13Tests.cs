@@ -1,5 +1,4 @@
 using System.Linq;
-using EduUtils.GameUtil;
 using EduUtils.Visual;
 using UnityEngine;
 using Xunit;
@@ -26,11 +25,6 @@ namespace Tests
         private static ObjectSequence[] ShortTeam()
         {
             return LeftIsShort() ? Round().leftTeamPlayers : Round().rightTeamPlayers;
-        }
-
-        private static int Lives()
-        {
-            return Object.FindObjectOfType<LifeHUD>().GetComponentsInChildren<Transform>().Length - 1;
         }
 
         [Fact]
@@ -69,9 +63,9 @@ namespace Tests
             string full = LeftIsShort() ? "rightSide" : "leftSide";
             Assert.Contains("[sound] bad", play.Do("click " + full));
             Assert.Contains("Nothing to click named " + full, play.Do("click " + full));
-            Assert.Equal(2, Lives());
+            Assert.Equal(2, Play.Lives());
             Assert.Contains("[sound] bad", play.Do("click check"));
-            Assert.Equal(1, Lives());
+            Assert.Equal(1, Play.Lives());
             string output = play.Do("click check", "wait 0.5");
             Assert.Contains("[scene] Video", output);
             Assert.Contains("Playing video c1o13b.mp4", output);

@@ -1,5 +1,4 @@
 using System.Linq;
-using EduUtils.GameUtil;
 using UnityEngine;
 using Xunit;
 
@@ -20,11 +19,6 @@ namespace Tests
         private static string WrongCan(string other = null)
         {
             return new[] { "red", "blue", "yellow" }.First(c => c != RightCan() && c != other);
-        }
-
-        private static int Lives()
-        {
-            return Object.FindObjectOfType<LifeHUD>().GetComponentsInChildren<Transform>().Length - 1;
         }
 
         [Fact]
@@ -57,9 +51,9 @@ namespace Tests
             string first = WrongCan();
             string second = WrongCan(first);
             play.Do("click " + first, "click " + first);
-            Assert.Equal(2, Lives());
+            Assert.Equal(2, Play.Lives());
             play.Do("click " + second);
-            Assert.Equal(1, Lives());
+            Assert.Equal(1, Play.Lives());
             string output = play.Do("click " + first, "wait 0.5");
             Assert.Contains("[scene] Video", output);
             Assert.Contains("Playing video c1o6b.mp4", output);
@@ -74,7 +68,7 @@ namespace Tests
             string wrong = WrongCan();
             play.Do("click " + right, "wait 0.2");
             Assert.DoesNotContain("[sound]", play.Do("click " + wrong, "click " + right));
-            Assert.Equal(3, Lives());
+            Assert.Equal(3, Play.Lives());
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Linq;
-using EduUtils.GameUtil;
 using UnityEngine;
 using Xunit;
 
@@ -20,11 +19,6 @@ namespace Tests
         private static I_ArrowSequence WrongArrow()
         {
             return PointOf(RightArrow())._referenceArrows.First(a => a != RightArrow());
-        }
-
-        private static int Lives()
-        {
-            return Object.FindObjectOfType<LifeHUD>().GetComponentsInChildren<Transform>().Length - 1;
         }
 
         [Fact]
@@ -60,7 +54,7 @@ namespace Tests
             Assert.Contains("[sound] bad", play.Do("click " + wrong.name, "wait 0.5"));
             Assert.Equal(0f, wrong.GetComponent<SpriteRenderer>().color.a, 3);
             play.Do("click " + wrong.name);
-            Assert.Equal(1, Lives());
+            Assert.Equal(1, Play.Lives());
 
             play.Do("click " + RightArrow().name, "wait 2");
             string output = play.Do("click " + WrongArrow().name, "wait 0.5");
