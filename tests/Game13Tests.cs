@@ -63,9 +63,9 @@ namespace Tests
             string full = LeftIsShort() ? "rightSide" : "leftSide";
             Assert.Contains("[sound] bad", play.Do("click " + full));
             Assert.Contains("Nothing to click named " + full, play.Do("click " + full));
-            Assert.Equal(2, Play.Lives());
+            Assert.Equal(2, GameAssert.Lives());
             Assert.Contains("[sound] bad", play.Do("click check"));
-            Assert.Equal(1, Play.Lives());
+            Assert.Equal(1, GameAssert.Lives());
             string output = play.Do("click check", "wait 0.5");
             Assert.Contains("[scene] Video", output);
             Assert.Contains("Playing video c1o13b.mp4", output);

@@ -51,9 +51,9 @@ namespace Tests
             string first = WrongCan();
             string second = WrongCan(first);
             play.Do("click " + first, "click " + first);
-            Assert.Equal(2, Play.Lives());
+            Assert.Equal(2, GameAssert.Lives());
             play.Do("click " + second);
-            Assert.Equal(1, Play.Lives());
+            Assert.Equal(1, GameAssert.Lives());
             string output = play.Do("click " + first, "wait 0.5");
             Assert.Contains("[scene] Video", output);
             Assert.Contains("Playing video c1o6b.mp4", output);
@@ -68,7 +68,7 @@ namespace Tests
             string wrong = WrongCan();
             play.Do("click " + right, "wait 0.2");
             Assert.DoesNotContain("[sound]", play.Do("click " + wrong, "click " + right));
-            Assert.Equal(3, Play.Lives());
+            Assert.Equal(3, GameAssert.Lives());
         }
     }
 }

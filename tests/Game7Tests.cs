@@ -54,7 +54,7 @@ namespace Tests
             Assert.Contains("[sound] bad", play.Do("click " + wrong.name, "wait 0.5"));
             Assert.Equal(0f, wrong.GetComponent<SpriteRenderer>().color.a, 3);
             play.Do("click " + wrong.name);
-            Assert.Equal(1, Play.Lives());
+            Assert.Equal(1, GameAssert.Lives());
 
             play.Do("click " + RightArrow().name, "wait 2");
             string output = play.Do("click " + WrongArrow().name, "wait 0.5");

@@ -39,14 +39,6 @@ namespace Tests
             return output.ToString().Substring(start);
         }
 
-        /// <summary>
-        /// The lives the scene's LifeHUD still shows.
-        /// </summary>
-        public static int Lives()
-        {
-            return UnityEngine.Object.FindObjectOfType<EduUtils.GameUtil.LifeHUD>().GetComponentsInChildren<UnityEngine.Transform>().Length - 1;
-        }
-
         public void Dispose()
         {
             Console.SetOut(console);
