@@ -1,5 +1,4 @@
 using System.Linq;
-using EduUtils.GameUtil;
 using UnityEngine;
 using Xunit;
 
@@ -11,11 +10,6 @@ namespace Tests
         {
             return Object.FindObjectsOfType<FairyElement>()
                 .Where(e => e.CurrentChildIndex == child && e.GetComponent<Collider2D>().enabled).OrderBy(e => e.name).ToArray();
-        }
-
-        private static int Lives()
-        {
-            return Object.FindObjectOfType<LifeHUD>().transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
         }
 
         [Fact]
@@ -43,7 +37,7 @@ namespace Tests
             Assert.Contains("[sound] tap", tap);
             Assert.Contains("[animation] fairy: fairybad", tap);
             Assert.NotNull(bad.CurrentChild.GetComponentInChildren<_2dxFX_GrayScale>());
-            Assert.Equal(2, Lives());
+            Assert.Equal(2, Play.Lives());
             Assert.DoesNotContain("[sound] tap", play.Do("click " + bad.name));
 
             for (int i = 0; i < 8 && !play.Output.Contains("[scene] Video"); i++)
