@@ -34,12 +34,12 @@ namespace Tests
             play.Do("wait 1");
             string first = play.Do("click " + Wrong(0).name);
             Assert.True(first.Contains("[sound] no") || first.Contains("[sound] try again"));
-            Assert.Equal(2, Play.Lives());
+            Assert.Equal(2, GameAssert.Lives());
             play.Do("click " + Wrong(0).name);
-            Assert.Equal(2, Play.Lives());
+            Assert.Equal(2, GameAssert.Lives());
 
             play.Do("click " + Wrong(1).name);
-            Assert.Equal(1, Play.Lives());
+            Assert.Equal(1, GameAssert.Lives());
             Assert.Contains("Playing video c1o11b.mp4", play.Do("click " + Wrong(2).name, "wait 0.1"));
         }
 
@@ -69,7 +69,7 @@ namespace Tests
             Assert.NotEqual(first, Level());
             Assert.False(first.gameObject.activeSelf);
             Assert.Equal(new Vector3(20, 0, -10), Camera.main.transform.position);
-            Assert.Equal(3, Play.Lives());
+            Assert.Equal(3, GameAssert.Lives());
         }
     }
 }

@@ -44,11 +44,11 @@ namespace Tests
             ClickableObjectSequence[] wrong = Tiles().Where(t => t != Right()).ToArray();
             Assert.Contains("[sound] bad", play.Do("click " + wrong[0].name, "click " + wrong[0].name));
             Assert.NotNull(wrong[0].CurrentChild.GetComponent<_2dxFX_GrayScale>());
-            Assert.Equal(2, Play.Lives());
+            Assert.Equal(2, GameAssert.Lives());
             Assert.True(Right().CanClick);
 
             play.Do("click " + wrong[1].name);
-            Assert.Equal(1, Play.Lives());
+            Assert.Equal(1, GameAssert.Lives());
             string end = play.Do("click " + wrong[2].name, "wait 0.1");
             Assert.Contains("Playing video c1o4b.mp4", end);
         }
@@ -83,7 +83,7 @@ namespace Tests
             play.Do("wait 1");
             Assert.NotEqual(first, Asked());
             Assert.Equal(Asked(), Right().CurrentChildIndex);
-            Assert.Equal(2, Play.Lives());
+            Assert.Equal(2, GameAssert.Lives());
         }
     }
 }

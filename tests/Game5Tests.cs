@@ -37,7 +37,7 @@ namespace Tests
             Assert.Contains("[sound] tap", tap);
             Assert.Contains("[animation] fairy: fairybad", tap);
             Assert.NotNull(bad.CurrentChild.GetComponentInChildren<_2dxFX_GrayScale>());
-            Assert.Equal(2, Play.Lives());
+            Assert.Equal(2, GameAssert.Lives());
             Assert.DoesNotContain("[sound] tap", play.Do("click " + bad.name));
 
             for (int i = 0; i < 8 && !play.Output.Contains("[scene] Video"); i++)

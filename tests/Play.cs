@@ -1,9 +1,6 @@
 using System;
 using System.IO;
-using System.Linq;
-using EduUtils.GameUtil;
 using Host;
-using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -28,14 +25,6 @@ namespace Tests
         public GameHost Host { get; }
 
         public string Output => output.ToString();
-
-        /// <summary>
-        /// The lives the scene's LifeHUD still shows.
-        /// </summary>
-        public static int Lives()
-        {
-            return UnityEngine.Object.FindObjectOfType<LifeHUD>().transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
-        }
 
         /// <summary>
         /// Runs the commands and returns what they printed.
