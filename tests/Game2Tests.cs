@@ -36,7 +36,7 @@ namespace Tests
                 int order = Object.FindObjectsOfType<ClickableShape>().First(s => s.ShapePlaceString == place).sortingOrder;
                 play.Do("click " + place, "wait 0.1");
                 Assert.Equal(order, Bear.Instance.sortingOrder);
-                play.Do("wait 2.5");
+                play.Do("wait 2.8");
             }
             Assert.Equal(new[] { "house", "park", "school", "shop" }, Asked(play).OrderBy(p => p));
             Assert.Equal(3, Regex.Matches(play.Output, "asking").Count);

@@ -15,7 +15,7 @@ namespace Host
             Obj("AskedQuestions").Add<AskedQuestions>();
 
             GameObject bear = Obj("bear", null, 0, -3).Sprite(1);
-            bear.Add<Bear>().Set("distance", 10f).Set("speed", 1f).Set("waitDelay", 0.3f)
+            bear.Add<Bear>().Set("distance", 10f).Set("speed", 0.5f).Set("waitDelay", 0.3f)
                 .Set("desintegrationFX", bear.Add<_2dxFX_DesintegrationFX>());
 
             ObjectSequence sets = Sequence<ObjectSequence>(Obj("sets"), "set1", "set2", "set3");
