@@ -80,8 +80,9 @@ namespace Host
             List<Component> targets = Targets();
             for (int i = 0; i < targets.Count; i++)
             {
-                ObjectSequence sequence = targets[i].GetComponent<ObjectSequence>();
-                string shown = sequence != null && sequence.CurrentChild != null ? " showing " + sequence.CurrentChild.name : "";
+                string[] children = targets[i].GetComponentsInChildren<ObjectSequence>()
+                    .Where(s => s.CurrentChild != null).Select(s => s.CurrentChild.name).ToArray();
+                string shown = children.Length > 0 ? " showing " + string.Join(" ", children) : "";
                 Console.WriteLine((i + 1) + ". " + targets[i].name + " " + targets[i].transform.position + shown);
             }
         }
