@@ -26,7 +26,7 @@ namespace Host
             {
                 JarSequence jar = Sequence<JarSequence>(Obj("jar" + (i + 1), null, -6 + 4 * i, 2), Fruits);
                 jar.children = Append(jar.children, Obj("empty", jar.transform), Obj("final", jar.transform));
-                Dissolved(jar.children);
+                Desintegration(1, jar.children);
                 manager.jarSequences[i] = jar;
             }
 
