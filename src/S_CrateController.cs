@@ -28,7 +28,7 @@ public class S_CrateController : MonoBehaviour
     /// </summary>
     public void SetCratesLetters()
     {
-        var spawnedElement = FindObjectOfType<S_Element>();
+        var spawnedElement = FindObjectOfType<S_ElementSpawner>().SpawnedElement;
         Randomizer radomizer = new Randomizer(Crates);
 
         _crates[radomizer.getRandom()].AssignLetter(_requiredLetterIndex);
