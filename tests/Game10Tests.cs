@@ -32,8 +32,6 @@ namespace Tests
             return Leaves(true).First();
         }
 
-        private static int Lives => Object.FindObjectOfType<EduUtils.GameUtil.LifeHUD>().transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
-
         [Fact]
         public void CollectingEnoughTLeavesWinsOnceThePickupSoundEnds()
         {
@@ -48,9 +46,8 @@ namespace Tests
             play.Do(Click(play, NextT(play)), "wait 0.3");
             Assert.All(Object.FindObjectsOfType<Leaf>(), l => Assert.True(l.GetComponentInChildren<_2dxFX_DesintegrationFX>().Desintegration > 0));
             Assert.DoesNotContain("[scene] Video", play.Output);
-            string output = play.Do("wait 0.4");
-            Assert.Contains("[scene] Video", output);
-            Assert.Contains("Playing video c1o10g.mp4", output);
+            play.Do("wait 0.4");
+            GameAssert.EndsWithOutro(play, "c1o10g.mp4");
         }
 
         [Fact]
@@ -60,7 +57,7 @@ namespace Tests
             play.Do("wait 1");
             Leaf leaf = Leaves(false).First();
             Assert.Contains("[sound] click", play.Do(Click(play, leaf), "wait 0.5"));
-            Assert.Equal(2, Lives);
+            Assert.Equal(2, GameAssert.Lives());
             Assert.True(leaf.GetComponentInChildren<_2dxFX_DesintegrationFX>().Desintegration > 0.3f);
             play.Do("wait 0.6");
             Assert.False(leaf);
@@ -84,7 +81,7 @@ namespace Tests
             Assert.Equal(new Vector3(6 * side, -5, 0), first.transform.position);
             play.Do("wait 1.1");
             Assert.False(first);
-            Assert.Equal(3, Lives);
+            Assert.Equal(3, GameAssert.Lives());
         }
     }
 }

@@ -21,8 +21,6 @@ namespace Tests
             return Crates.First(c => c.name == crate).transform.position;
         }
 
-        private static int Lives => Object.FindObjectOfType<EduUtils.GameUtil.LifeHUD>().transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
-
         [Fact]
         public void PuttingEachLetterInItsCrateWins()
         {
@@ -39,8 +37,7 @@ namespace Tests
                 output += play.Do("wait 0.6");
             }
             Assert.Equal(3, output.Split("[sound] good").Length - 1);
-            Assert.Contains("[scene] Video", output);
-            Assert.Contains("Playing video c1o12g.mp4", output);
+            GameAssert.EndsWithOutro(play, "c1o12g.mp4");
         }
 
         [Fact]
@@ -53,7 +50,7 @@ namespace Tests
             Assert.Contains("[sound] bad", output);
             Assert.DoesNotContain("[sound] good", output);
             Assert.NotEqual(wrong, element.transform.position);
-            Assert.Equal(2, Lives);
+            Assert.Equal(2, GameAssert.Lives());
 
             Assert.Contains("Playing video c1o12b.mp4", play.Do("wait 12.1"));
         }

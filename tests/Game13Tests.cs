@@ -41,7 +41,7 @@ namespace Tests
                 Assert.Equal(4, Active(ShortTeam()));
                 Assert.Contains("MATCH DONE!", play.Do("click check"));
                 Assert.Single(Object.FindObjectsOfType<ParticleSystemCleaner>());
-                string output = play.Do("wait 3");
+                play.Do("wait 3");
                 if (round == 0)
                 {
                     Assert.Equal(20f, Camera.main.transform.position.x, 3);
@@ -49,8 +49,7 @@ namespace Tests
                 }
                 else
                 {
-                    Assert.Contains("[scene] Video", output);
-                    Assert.Contains("Playing video c1o13g.mp4", output);
+                    GameAssert.EndsWithOutro(play, "c1o13g.mp4");
                 }
             }
         }
@@ -66,9 +65,8 @@ namespace Tests
             Assert.Equal(2, GameAssert.Lives());
             Assert.Contains("[sound] bad", play.Do("click check"));
             Assert.Equal(1, GameAssert.Lives());
-            string output = play.Do("click check", "wait 0.5");
-            Assert.Contains("[scene] Video", output);
-            Assert.Contains("Playing video c1o13b.mp4", output);
+            play.Do("click check", "wait 0.5");
+            GameAssert.EndsWithOutro(play, "c1o13b.mp4");
         }
 
         [Fact]

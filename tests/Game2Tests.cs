@@ -19,12 +19,6 @@ namespace Tests
             return Object.FindObjectsOfType<ClickableShape>().Select(s => s.ShapePlaceString).Where(p => p != asked).ToArray();
         }
 
-        private static int Lives()
-        {
-            Transform hud = Object.FindObjectOfType<LifeHUD>().transform;
-            return Enumerable.Range(0, hud.childCount).Count(i => hud.GetChild(i).gameObject.activeSelf);
-        }
-
         [Fact]
         public void RightPlacesWinAfterThreeSetsWithoutAskingAPlaceTwice()
         {
@@ -51,10 +45,9 @@ namespace Tests
             play.Do("wait 1.2");
             string[] wrong = WrongPlaces(play);
             play.Do("click " + wrong[0], "wait 0.3", "click " + wrong[0], "wait 0.3");
-            Assert.Equal(2, Lives());
-            string output = play.Do("click " + wrong[1], "wait 0.3", "click " + wrong[2], "wait 0.3");
-            Assert.Contains("[scene] Video", output);
-            Assert.Contains("Playing video c1o2b.mp4", output);
+            Assert.Equal(2, GameAssert.Lives());
+            play.Do("click " + wrong[1], "wait 0.3", "click " + wrong[2], "wait 0.3");
+            GameAssert.EndsWithOutro(play, "c1o2b.mp4");
         }
 
         [Fact]
@@ -70,7 +63,7 @@ namespace Tests
             play.Do("click " + place);
             Assert.Equal(Bear.BearState.MOVING, Bear.Instance.bearState);
             Assert.DoesNotContain("[sound] bad", play.Do("click " + WrongPlaces(play)[0], "wait 2.5"));
-            Assert.Equal(3, Lives());
+            Assert.Equal(3, GameAssert.Lives());
             Assert.Equal(2, Asked(play).Length);
             Assert.Contains("[sound] " + Asked(play).Last(), play.Output);
         }

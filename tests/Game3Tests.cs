@@ -66,7 +66,7 @@ namespace Tests
             Assert.Equal(0, Face());
             play.Do("wait 0.3", "click " + wrong[0].name, "wait 0.1");
             Assert.Equal(1f, wrong[0].GetComponent<_2dxFX_GrayScale>()._EffectAmount);
-            Assert.Equal(2, Object.FindObjectOfType<LifeHUD>().GetComponentsInChildren<Transform>().Length - 1);
+            Assert.Equal(2, GameAssert.Lives());
 
             play.Do("click " + wanted[0], "click " + wanted[1], "wait 1");
             string wrongHand = RightHand() == "healthyHand" ? "unhealthyHand" : "healthyHand";
@@ -74,9 +74,8 @@ namespace Tests
             Assert.Contains("Nothing to click named " + wrongHand, play.Do("click " + wrongHand));
             Assert.Contains("GOOD!", play.Do("click " + RightHand(), "wait 1"));
 
-            string output = play.Do("click " + Wrong(Dish(play))[0].name, "wait 0.1");
-            Assert.Contains("[scene] Video", output);
-            Assert.Contains("Playing video c1o3b.mp4", output);
+            play.Do("click " + Wrong(Dish(play))[0].name, "wait 0.1");
+            GameAssert.EndsWithOutro(play, "c1o3b.mp4");
         }
 
         [Fact]
@@ -91,7 +90,7 @@ namespace Tests
 
             string other = Object.FindObjectsOfType<BubuKitchener_ClickableProduct>().First().name;
             Assert.DoesNotContain("[sound]", play.Do("click " + other, "wait 0.5"));
-            Assert.Equal(3, Object.FindObjectOfType<LifeHUD>().GetComponentsInChildren<Transform>().Length - 1);
+            Assert.Equal(3, GameAssert.Lives());
         }
     }
 }

@@ -32,8 +32,7 @@ namespace Tests
             Assert.Contains("GAME DONE!", play.Output);
             Assert.DoesNotContain("[scene] Video", play.Output);
             string end = play.Do("wait 1");
-            Assert.Contains("[scene] Video", end);
-            Assert.Contains("Playing video c1o4g.mp4", end);
+            GameAssert.EndsWithOutro(play, "c1o4g.mp4");
         }
 
         [Fact]

@@ -38,9 +38,8 @@ namespace Tests
             Assert.Single(Object.FindObjectsOfType<GardenFlower>());
             Assert.Equal(21f, Camera.main.transform.position.x, 3);
 
-            string output = play.Do("click " + RightCan(), "wait 4.5");
-            Assert.Contains("[scene] Video", output);
-            Assert.Contains("Playing video c1o6g.mp4", output);
+            play.Do("click " + RightCan(), "wait 4.5");
+            GameAssert.EndsWithOutro(play, "c1o6g.mp4");
         }
 
         [Fact]
@@ -54,9 +53,8 @@ namespace Tests
             Assert.Equal(2, GameAssert.Lives());
             play.Do("click " + second);
             Assert.Equal(1, GameAssert.Lives());
-            string output = play.Do("click " + first, "wait 0.5");
-            Assert.Contains("[scene] Video", output);
-            Assert.Contains("Playing video c1o6b.mp4", output);
+            play.Do("click " + first, "wait 0.5");
+            GameAssert.EndsWithOutro(play, "c1o6b.mp4");
         }
 
         [Fact]

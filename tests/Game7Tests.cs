@@ -41,8 +41,7 @@ namespace Tests
             Assert.Equal(2, output.Split("[sound] good").Length - 1);
             Assert.DoesNotContain("[scene] Video", output);
             output = play.Do("wait 1");
-            Assert.Contains("[scene] Video", output);
-            Assert.Contains("Playing video c1o7g.mp4", output);
+            GameAssert.EndsWithOutro(play, "c1o7g.mp4");
         }
 
         [Fact]
@@ -57,9 +56,8 @@ namespace Tests
             Assert.Equal(1, GameAssert.Lives());
 
             play.Do("click " + RightArrow().name, "wait 2");
-            string output = play.Do("click " + WrongArrow().name, "wait 0.5");
-            Assert.Contains("[scene] Video", output);
-            Assert.Contains("Playing video c1o7b.mp4", output);
+            play.Do("click " + WrongArrow().name, "wait 0.5");
+            GameAssert.EndsWithOutro(play, "c1o7b.mp4");
         }
     }
 }

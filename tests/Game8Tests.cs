@@ -18,8 +18,6 @@ namespace Tests
 
         private static int[] Pattern => Manager.jarSequences.Select(j => j.CurrentChildIndex).ToArray();
 
-        private static int Lives => Object.FindObjectOfType<EduUtils.GameUtil.LifeHUD>().transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
-
         /// <summary>
         /// Fills every jar of the level with right picks and waits for the next pattern.
         /// </summary>
@@ -37,8 +35,7 @@ namespace Tests
             using var play = new Play("cap1game8");
             play.Do("wait 2");
             string output = FillLevel(play) + FillLevel(play) + FillLevel(play);
-            Assert.Contains("[scene] Video", output);
-            Assert.Contains("Playing video c1o8g.mp4", output);
+            GameAssert.EndsWithOutro(play, "c1o8g.mp4");
         }
 
         [Fact]
@@ -61,9 +58,9 @@ namespace Tests
             play.Do("wait 2");
             string wrong = Crates(false)[0];
             Assert.Contains("[sound] click", play.Do("click " + wrong));
-            Assert.Equal(2, Lives);
+            Assert.Equal(2, GameAssert.Lives());
             Assert.DoesNotContain("[sound]", play.Do("click " + wrong));
-            Assert.Equal(2, Lives);
+            Assert.Equal(2, GameAssert.Lives());
 
             play.Do("click " + Crates(true)[0], "wait 1.2");
             string[] wrongs = Crates(false);
