@@ -6,7 +6,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
-        public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
 
         public static float Abs(float f) => Math.Abs(f);
@@ -15,11 +14,7 @@ namespace UnityEngine
 
         public static float Max(float a, float b) => Math.Max(a, b);
 
-        public static float Clamp01(float f) => Math.Clamp(f, 0f, 1f);
-
         public static float Clamp(float f, float min, float max) => Math.Clamp(f, min, max);
-
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 
         public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
 
@@ -27,18 +22,12 @@ namespace UnityEngine
 
         public static float Sin(float f) => (float)Math.Sin(f);
 
-        public static float Cos(float f) => (float)Math.Cos(f);
-
         public static float Pow(float f, float p) => (float)Math.Pow(f, p);
 
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 
-        public static float Round(float f) => (float)Math.Round(f);
-
         public static int FloorToInt(float f) => (int)Math.Floor(f);
 
         public static float Repeat(float t, float length) => t - (float)Math.Floor(t / length) * length;
-
-        public static bool Approximately(float a, float b) => Math.Abs(a - b) < 1e-5f;
     }
 }

@@ -22,14 +22,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(Coroutine coroutine)
-        {
-            if (coroutine != null)
-            {
-                coroutine.done = true;
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine coroutine in Engine.coroutines)

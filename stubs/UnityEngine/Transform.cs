@@ -72,8 +72,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public Transform root => parentTransform == null ? this : parentTransform.root;
-
         public int childCount => children.Count;
 
         public Transform GetChild(int index)

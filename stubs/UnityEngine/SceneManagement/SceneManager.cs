@@ -1,7 +1,6 @@
 // Stand-in for Unity's engine: scene loading; the scenes are builders that the host registers by name, written for this project.
 using System;
 using System.Collections.Generic;
-using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
@@ -12,16 +11,9 @@ namespace UnityEngine.SceneManagement
         private static string pendingScene;
         private static AsyncOperation pendingOperation;
 
-        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-
         public static void RegisterScene(string sceneName, Action build)
         {
             scenes[sceneName] = build;
-        }
-
-        public static bool HasScene(string sceneName)
-        {
-            return scenes.ContainsKey(sceneName);
         }
 
         public static Scene GetActiveScene()
@@ -57,7 +49,6 @@ namespace UnityEngine.SceneManagement
             {
                 operation.isDone = true;
             }
-            sceneLoaded?.Invoke(activeScene, LoadSceneMode.Single);
         }
 
         internal static void ProcessPendingLoad()
