@@ -1,4 +1,5 @@
 // Stand-in for DOTween, written for this project, not the real library: the tween shortcuts on Transform and SpriteRenderer.
+using System;
 using DG.Tweening.Plugins.Options;
 using UnityEngine;
 
@@ -8,36 +9,22 @@ namespace DG.Tweening
     {
         public static Tween DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 from = Vector3.zero;
-            return new Tween(target, duration, () => from = target.position, t => target.position = Vector3.LerpUnclamped(from, endValue, t));
+            return To(target, duration, () => target.position, v => target.position = v, endValue);
         }
 
         public static Tween DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 from = Vector3.zero;
-            return new Tween(target, duration, () => from = target.localPosition, t => target.localPosition = Vector3.LerpUnclamped(from, endValue, t));
+            return To(target, duration, () => target.localPosition, v => target.localPosition = v, endValue);
         }
 
         public static Tween DOMoveY(this Transform target, float endValue, float duration)
         {
-            float from = 0f;
-            return new Tween(target, duration, () => from = target.position.y, t =>
-            {
-                Vector3 position = target.position;
-                position.y = Mathf.LerpUnclamped(from, endValue, t);
-                target.position = position;
-            });
+            return ToY(target, duration, () => target.position, v => target.position = v, endValue);
         }
 
         public static Tween DOLocalMoveY(this Transform target, float endValue, float duration)
         {
-            float from = 0f;
-            return new Tween(target, duration, () => from = target.localPosition.y, t =>
-            {
-                Vector3 position = target.localPosition;
-                position.y = Mathf.LerpUnclamped(from, endValue, t);
-                target.localPosition = position;
-            });
+            return ToY(target, duration, () => target.localPosition, v => target.localPosition = v, endValue);
         }
 
         public static Tween DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
@@ -61,30 +48,17 @@ namespace DG.Tweening
 
         public static Tween DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            Vector3 from = Vector3.zero;
-            return new Tween(target, duration, () => from = target.localScale, t => target.localScale = Vector3.LerpUnclamped(from, endValue, t));
+            return To(target, duration, () => target.localScale, v => target.localScale = v, endValue);
         }
 
         public static Tween DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            Vector3 from = Vector3.zero;
-            Vector3 turn = Vector3.zero;
-            return new Tween(target, duration, () =>
-            {
-                from = target.eulerAngles;
-                turn = ShortestTurn(from, endValue);
-            }, t => target.eulerAngles = t < 1f ? from + turn * t : endValue);
+            return Rotate(target, duration, () => target.eulerAngles, v => target.eulerAngles = v, endValue);
         }
 
         public static Tween DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            Vector3 from = Vector3.zero;
-            Vector3 turn = Vector3.zero;
-            return new Tween(target, duration, () =>
-            {
-                from = target.localEulerAngles;
-                turn = ShortestTurn(from, endValue);
-            }, t => target.localEulerAngles = t < 1f ? from + turn * t : endValue);
+            return Rotate(target, duration, () => target.localEulerAngles, v => target.localEulerAngles = v, endValue);
         }
 
         public static Tween DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
@@ -107,6 +81,40 @@ namespace DG.Tweening
                 color.a = Mathf.LerpUnclamped(from, endValue, t);
                 target.color = color;
             });
+        }
+
+        private static Tween To(Transform target, float duration, Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue)
+        {
+            Vector3 from = Vector3.zero;
+            return new Tween(target, duration, () => from = getter(), t => setter(Vector3.LerpUnclamped(from, endValue, t)));
+        }
+
+        /// <summary>
+        /// Moves y alone, reading the other axes each step, so a tween on them can run beside it.
+        /// </summary>
+        private static Tween ToY(Transform target, float duration, Func<Vector3> getter, Action<Vector3> setter, float endValue)
+        {
+            float from = 0f;
+            return new Tween(target, duration, () => from = getter().y, t =>
+            {
+                Vector3 value = getter();
+                value.y = Mathf.LerpUnclamped(from, endValue, t);
+                setter(value);
+            });
+        }
+
+        /// <summary>
+        /// Turns the shortest way on each axis and ends exactly on the value asked for.
+        /// </summary>
+        private static Tween Rotate(Transform target, float duration, Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue)
+        {
+            Vector3 from = Vector3.zero;
+            Vector3 turn = Vector3.zero;
+            return new Tween(target, duration, () =>
+            {
+                from = getter();
+                turn = ShortestTurn(from, endValue);
+            }, t => setter(t < 1f ? from + turn * t : endValue));
         }
 
         private static Vector3 ShortestTurn(Vector3 from, Vector3 to)
