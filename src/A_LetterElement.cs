@@ -58,15 +58,17 @@ public class A_LetterElement : ObjectSequence
 
     /// <summary>
     /// side 1 runs toward 1, side -1 toward 0, at about 1 unit per second, so a full dissolve lasts
-    /// about one second. It stops within 0.025 of the target and then snaps to it exactly.
+    /// about one second. It stops within 0.025 of the target and then snaps to it exactly. It works
+    /// on the effect it started with, even when a later call changes desintegrationFX.
     /// </summary>
     IEnumerator DoFXIntegration(int side)
     {
+        _2dxFX_DesintegrationFX fx = desintegrationFX;
         float maxNumber = side == 1 ? 1 : 0;
         while (true)
         {
-            desintegrationFX.Desintegration += 0.01f * Time.deltaTime * side * 100;
-            if(Mathf.Abs(desintegrationFX.Desintegration - maxNumber) < 0.025f)
+            fx.Desintegration += 0.01f * Time.deltaTime * side * 100;
+            if(Mathf.Abs(fx.Desintegration - maxNumber) < 0.025f)
             {
                 Debug.LogFormat("Transition end!");
                 InTransition = false;
@@ -74,7 +76,7 @@ public class A_LetterElement : ObjectSequence
             }
             yield return null;
         }
-        desintegrationFX.Desintegration = maxNumber;
+        fx.Desintegration = maxNumber;
     }
     void OnElementClick(ObjectSequence target, MouseEventType type)
     {

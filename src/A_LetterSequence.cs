@@ -111,8 +111,9 @@ public class A_LetterSequence : MonoBehaviour
         // Range(1, 3) on ints excludes 3, so each set has 1 or 2 good shapes.
         goodToBe = UnityEngine.Random.Range(1, 3);
 
-        // When the element randomizer is empty, only one good shape is dealt.
-        if (sequenceElementRandomizer.randomRule.getNumbersLeft() < 1)
+        // When the element randomizer has fewer shapes left than goodToBe, only one good shape is
+        // dealt, so a refill cannot deal the same shape twice.
+        if (sequenceElementRandomizer.randomRule.getNumbersLeft() < goodToBe)
         {
             goodToBe = 1;
         }

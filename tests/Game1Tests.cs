@@ -23,19 +23,31 @@ namespace Tests
             return !shape.InTransition && shape.desintegrationFX.Desintegration < 0.5f;
         }
 
+        /// <summary>
+        /// A player picks the first set's bad shapes, then clicks each set's good shapes one after
+        /// another: every set can be finished and every shape of the next set is shown.
+        /// </summary>
         [Fact]
         public void FindingEveryGoodPictureWins()
         {
-            using var play = new Play("cap1game1");
-            for (int round = 0; round < 20 && !play.Output.Contains("[scene] Video"); round++)
+            for (int seed = 1; seed <= 10; seed++)
             {
-                foreach (A_LetterElement shape in Shapes().Where(s => s.isGoodElement && Shown(s)))
+                using var play = new Play("cap1game1", seed);
+                foreach (A_LetterElement shape in Shapes().Where(s => !s.isGoodElement))
                 {
-                    play.Do("click " + shape.name);
+                    play.Do("click " + shape.name, "wait 1.2");
                 }
-                play.Do("wait 2.5");
+                while (!play.Output.Contains("[scene] Video"))
+                {
+                    foreach (A_LetterElement shape in Shapes().Where(s => s.isGoodElement))
+                    {
+                        play.Do("click " + shape.name, "wait 0.3");
+                    }
+                    play.Do("wait 2.5");
+                    Assert.All(Shapes(), s => Assert.True(Shown(s), "seed " + seed + ": " + s.name + " is not shown"));
+                }
+                EndsWithOutro(play, "c1o1g.mp4");
             }
-            EndsWithOutro(play, "c1o1g.mp4");
         }
 
         [Fact]
