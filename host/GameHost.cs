@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using DG.Tweening;
+using EduUtils.GameUtil;
 using EduUtils.Visual;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -84,6 +85,47 @@ namespace Host
                     .Where(s => s.CurrentChild != null).Select(s => s.CurrentChild.name).ToArray();
                 string shown = children.Length > 0 ? " showing " + string.Join(" ", children) : "";
                 Console.WriteLine((i + 1) + ". " + targets[i].name + " " + targets[i].transform.position + shown);
+            }
+            foreach (ObjectSequence sequence in UnityEngine.Object.FindObjectsOfType<ObjectSequence>())
+            {
+                bool held = Ancestors(sequence.transform).Any(t => targets.Any(c => c.gameObject == t.gameObject));
+                bool nested = Ancestors(sequence.transform.parent).Any(t => t.GetComponent<ObjectSequence>() != null);
+                if (!held && !nested)
+                {
+                    string[] children = sequence.children.Where(Seen).Select(c => c.name).ToArray();
+                    Console.WriteLine(sequence.name + " " + sequence.transform.position + " showing " + string.Join(" ", children));
+                }
+            }
+            LifeHUD lives = UnityEngine.Object.FindObjectOfType<LifeHUD>();
+            if (lives != null)
+            {
+                Console.WriteLine("lives " + Lives(lives));
+            }
+        }
+
+        public static int Lives(LifeHUD hud)
+        {
+            return hud.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
+        }
+
+        /// <summary>
+        /// A child a player can see: active, and not dissolved (a dissolve effect at 0.5 or more hides it).
+        /// </summary>
+        private static bool Seen(GameObject child)
+        {
+            if (child == null || !child.activeInHierarchy)
+            {
+                return false;
+            }
+            _2dxFX_DesintegrationFX dissolve = child.GetComponent<_2dxFX_DesintegrationFX>();
+            return dissolve == null || dissolve.Desintegration < 0.5f;
+        }
+
+        private static IEnumerable<Transform> Ancestors(Transform transform)
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                yield return t;
             }
         }
 

@@ -1,5 +1,5 @@
-using System.Linq;
 using EduUtils.GameUtil;
+using Host;
 using UnityEngine;
 using Xunit;
 
@@ -12,7 +12,7 @@ namespace Tests
     {
         public static int Lives()
         {
-            return Object.FindObjectOfType<LifeHUD>().transform.Cast<Transform>().Count(t => t.gameObject.activeSelf);
+            return GameHost.Lives(Object.FindObjectOfType<LifeHUD>());
         }
 
         public static void EndsWithOutro(Play play, string movie)
