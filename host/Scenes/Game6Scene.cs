@@ -58,7 +58,7 @@ namespace Host
                 garden.gardenFlowersArray[s] = new MultidimensionalFlowerArray(2);
                 for (int i = 0; i < 2; i++)
                 {
-                    GameObject flower = Obj("flower" + (2 * s + i + 1), go.transform, -4.5f + 3 * (2 * s + i), 1).Sprite();
+                    GameObject flower = Obj(kinds[2 * s + i], go.transform, -4.5f + 3 * (2 * s + i), 1).Sprite();
                     DOTweenAnimation blink = flower.Add<DOTweenAnimation>();
                     blink.animationType = DOTweenAnimationType.Fade;
                     blink.endValueFloat = 0.3f;

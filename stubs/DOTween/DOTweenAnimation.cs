@@ -30,6 +30,7 @@ namespace DG.Tweening
 
         public void DORestart()
         {
+            Console.WriteLine("[animation] " + name + ": " + animationType);
             tween?.Restart();
         }
 
