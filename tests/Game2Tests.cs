@@ -32,8 +32,10 @@ namespace Tests
                 Assert.Equal(order, Bear.Instance.sortingOrder);
                 play.Do("wait 2.8");
             }
-            Assert.Equal(new[] { "house", "park", "school", "shop" }, Asked(play).OrderBy(p => p));
-            Assert.Equal(3, Regex.Matches(play.Output, "asking").Count);
+            string[] sets = play.Output.Split("asking").Skip(1).ToArray();
+            Assert.Equal(3, sets.Length);
+            Assert.All(sets, set => Assert.Equal(2, Regex.Matches(set, "Question: ").Count));
+            Assert.Equal(6, Asked(play).Distinct().Count());
             Assert.Contains("[scene] Video", play.Output);
             Assert.Contains("Playing video c1o2g.mp4", play.Output);
         }

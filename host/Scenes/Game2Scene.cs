@@ -6,7 +6,12 @@ namespace Host
 {
     public static class Game2Scene
     {
-        private static readonly string[] Places = { "house", "school", "park", "shop" };
+        private static readonly string[][] Places =
+        {
+            new[] { "house", "school", "park", "shop" },
+            new[] { "farm", "zoo", "beach", "forest" },
+            new[] { "market", "library", "church", "station" }
+        };
 
         [Scene("cap1game2")]
         public static void Build()
@@ -21,10 +26,9 @@ namespace Host
             ObjectSequence sets = Sequence<ObjectSequence>(Obj("sets"), "set1", "set2", "set3");
             for (int s = 0; s < sets.children.Length; s++)
             {
-                var names = new string[Places.Length];
+                string[] names = Places[s];
                 for (int i = 0; i < names.Length; i++)
                 {
-                    names[i] = Places[(i + s) % Places.Length];
                     GameObject shape = Obj(names[i], sets.children[s].transform, -4.5f + 3 * i, 1).Clickable(2, 2);
                     shape.Add<_2dxFX_DesintegrationFX>().Desintegration = 1;
                     ClickableShape clickable = shape.Add<ClickableShape>();
