@@ -24,16 +24,17 @@ namespace Tests
         private static string FillLevel(Play play)
         {
             string output = play.Do("click " + Crates(true)[0], "wait 1.2");
+            output += play.Do("click " + Crates(true)[0], "wait 1.2");
             output += play.Do("click " + Crates(true)[0], "wait 0.2");
             Assert.NotNull(Object.FindObjectOfType<ParticleSystemCleaner>());
-            return output + play.Do("wait 4");
+            return output + play.Do("wait 5.5");
         }
 
         [Fact]
         public void FillingTheJarsOfEveryLevelWins()
         {
             using var play = new Play("cap1game8");
-            play.Do("wait 2");
+            play.Do("wait 2.5");
             string output = FillLevel(play) + FillLevel(play) + FillLevel(play);
             GameAssert.EndsWithOutro(play, "c1o8g.mp4");
         }
@@ -42,11 +43,11 @@ namespace Tests
         public void RightCrateFillsTheAskedJarAndShowsTheNextWhichWaitsTillThen()
         {
             using var play = new Play("cap1game8");
-            play.Do("wait 2");
-            Assert.False(Manager.jarSequences[3].gameObject.activeSelf);
+            play.Do("wait 2.5");
+            Assert.False(Manager.jarSequences[6].gameObject.activeSelf);
             JarSequence asked = AskedJar;
             Assert.Contains("[sound] pickup", play.Do("click " + Crates(true)[0], "wait 1.2"));
-            Assert.True(Manager.jarSequences[3].gameObject.activeSelf);
+            Assert.True(Manager.jarSequences[6].gameObject.activeSelf);
             Assert.Equal(0f, asked.CurrentChild.GetComponent<_2dxFX_DesintegrationFX>().Desintegration);
             Assert.Equal(1f, asked.transform.GetChild(asked.transform.childCount - 1).GetComponent<_2dxFX_DesintegrationFX>().Desintegration);
         }
@@ -55,7 +56,7 @@ namespace Tests
         public void WrongCrateIsDisabledTillARightPickAndTheLastLifeLosesTheGame()
         {
             using var play = new Play("cap1game8");
-            play.Do("wait 2");
+            play.Do("wait 2.5");
             string wrong = Crates(false)[0];
             Assert.Contains("[sound] click", play.Do("click " + wrong));
             Assert.Equal(2, GameAssert.Lives());
@@ -72,7 +73,7 @@ namespace Tests
         public void LevelsRepeatTheLastFruitThenShuffleThePatternIntoTheCrates()
         {
             using var play = new Play("cap1game8");
-            play.Do("wait 2");
+            play.Do("wait 2.5");
             Assert.Single(Manager.crates, c => !Pattern.Contains(c.CrateFruitIndex));
             FillLevel(play);
 

@@ -19,12 +19,10 @@ namespace Host
             manager.starsFX = Effect("stars", 0.5f);
             manager.sequenceLevelCount = new[] { 2, 3, 3 };
 
-            const int jarCount = 4;
-            manager.Set("jarCount", jarCount).Set("activedJarCount", 2);
-            manager.jarSequences = new JarSequence[jarCount];
-            for (int i = 0; i < jarCount; i++)
+            manager.jarSequences = new JarSequence[8];
+            for (int i = 0; i < manager.jarSequences.Length; i++)
             {
-                JarSequence jar = Sequence<JarSequence>(Obj("jar" + (i + 1), null, -6 + 4 * i, 2), Fruits);
+                JarSequence jar = Sequence<JarSequence>(Obj("jar" + (i + 1), null, -7 + 2 * i, 2), Fruits);
                 jar.children = Append(jar.children, Obj("empty", jar.transform), Obj("final", jar.transform));
                 Desintegration(1, jar.children);
                 manager.jarSequences[i] = jar;
