@@ -58,8 +58,8 @@ public class A_LetterElement : ObjectSequence
 
     /// <summary>
     /// side 1 runs toward 1, side -1 toward 0, at about 1 unit per second, so a full dissolve lasts
-    /// about one second. It stops within 0.025 of the target and then snaps to it exactly. It works
-    /// on the effect it started with, even when a later call changes desintegrationFX.
+    /// about one second. It stops within 0.025 of the target or past it, then snaps to it exactly.
+    /// It works on the effect it started with, even when a later call changes desintegrationFX.
     /// </summary>
     IEnumerator DoFXIntegration(int side)
     {
@@ -68,7 +68,7 @@ public class A_LetterElement : ObjectSequence
         while (true)
         {
             fx.Desintegration += 0.01f * Time.deltaTime * side * 100;
-            if(Mathf.Abs(fx.Desintegration - maxNumber) < 0.025f)
+            if(side * (maxNumber - fx.Desintegration) < 0.025f)
             {
                 Debug.LogFormat("Transition end!");
                 InTransition = false;

@@ -107,7 +107,7 @@ public class A_LetterSequence : MonoBehaviour
 
     void LoadSet()
     {
-        Randomizer badElementChildRandomizer = new Randomizer(letterElements[1].children[0].GetComponent<ObjectSequence>().children);
+        Randomizer badElementChildRandomizer = new Randomizer(letterElements[1].children[1].GetComponent<ObjectSequence>().children);
         // Range(1, 3) on ints excludes 3, so each set has 1 or 2 good shapes.
         goodToBe = UnityEngine.Random.Range(1, 3);
 

@@ -62,10 +62,11 @@ public class Bear : MonoBehaviour
         transform.DOMove(movePosition, t).SetEase(moveType).OnComplete(() => bearState = BearState.RESSETING);
 
 
-        // Dissolve begins after waitDelay regardless of the walk, then the bear snaps home and
-        // fades back in; READY is set only after both fades.
+        // Dissolve begins after waitDelay regardless of the walk, then the bear stops walking,
+        // snaps home and fades back in; READY is set only after both fades.
         DOTween.To(() => desintegrationFX.Desintegration, x => desintegrationFX.Desintegration = x, 1, waitDelay).SetDelay(waitDelay).OnComplete(() =>
         {
+            transform.DOKill();
             transform.position = defaultPosition;
             DOTween.To(() => desintegrationFX.Desintegration, x => desintegrationFX.Desintegration = x, 0, waitDelay).OnComplete(() => 
             {

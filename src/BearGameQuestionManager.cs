@@ -69,11 +69,13 @@ public class BearGameQuestionManager : MainGameScript
         setDefinition = setsSequences.GetCurrentSavedComponent<SetDefinition>();
 
         setDefinition.Execute();       
-        // Handlers are added each time a set is used, so a set shown twice gains duplicate
-        // subscribers.
+        // Handlers are removed before they are added, so a set shown twice keeps one of each.
+        setDefinition.OnSetComplete -= SetCompleted;
         setDefinition.OnSetComplete += SetCompleted;
+        setDefinition.OnShapeClick -= ShapeClickEvent;
         setDefinition.OnShapeClick += ShapeClickEvent;
         setDefinition.canClick = false;
+        setDefinition.OnAsk -= LaunchSound;
         setDefinition.OnAsk += LaunchSound;
 
         soundClips = _sManager.addSounds(setDefinition.setSounds);
@@ -109,7 +111,7 @@ public class BearGameQuestionManager : MainGameScript
     }
     private void SetCompleted()
     {
-        // Checked before asked increases, so a win comes after toAsk + 1 completed sets.
+        asked++;
         if (asked >= toAsk)
         {
             Debug.Log("END GAME GOOD!");
@@ -117,7 +119,6 @@ public class BearGameQuestionManager : MainGameScript
         }
         else
         {
-            asked++;
             StartCoroutine(PutQuestion());
         }  
     }

@@ -184,12 +184,13 @@ public class BubuKitchener_LevelGenerator : MonoBehaviour
 
     /// <summary>
     /// Fires when a removal effect ends; the round closes only after every requested ingredient was
-    /// found.
+    /// found, and only once, as the count is cleared when it does.
     /// </summary>
     void BubuKitchener_LevelGenerator_ParticleSystemDone(ParticleSystemEvent target)
     {
         if (foundProductsCount >= askedProductsArr.Length)
         {
+            foundProductsCount = 0;
             MatchDone?.Invoke();
             Debug.Log("Product si done!");
             StartCoroutine(waitForArmTweenDone());

@@ -151,8 +151,8 @@ public class FairySort : MonoBehaviour
 
         for (int i = 0; i < size; i++)
         {
-            // Range(0, size) with ints excludes size, giving 0..size-1 before the modulo.
-            result[UnityEngine.Random.Range(0, size) % parts]++;
+            // Range(0, parts) with ints excludes parts, so every bucket is as likely.
+            result[UnityEngine.Random.Range(0, parts)]++;
         }
         return result;
     }
@@ -217,6 +217,8 @@ public class FairySort : MonoBehaviour
                     {
                         Debug.Log("Load new level!");
                         this.LoadLevel();
+                        // MoveForward enables clicking once the new round has slid in.
+                        return;
                     }
                 }
 

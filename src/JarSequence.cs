@@ -20,7 +20,7 @@ public class JarSequence : ObjectSequence {
 
     /// <summary>
     /// side -1 dissolves in toward 0 and 1 dissolves out toward 1. At 1 unit per second a
-    /// transition takes about a second, and it snaps once within 0.025 of the target.
+    /// transition takes about a second, and it snaps once within 0.025 of the target or past it.
     /// </summary>
     private IEnumerator DoFXIntegration(int side, _2dxFX_DesintegrationFX integrationFX) {
         inTransition = true;
@@ -28,7 +28,7 @@ public class JarSequence : ObjectSequence {
         float maxNumber = side == 1 ? 1 : 0;
         while (true) {
             integrationFX.Desintegration += 0.01f * Time.deltaTime * side * 100;
-            if (Mathf.Abs(integrationFX.Desintegration - maxNumber) < 0.025f) {
+            if (side * (maxNumber - integrationFX.Desintegration) < 0.025f) {
                 inTransition = false;
                 break;
             }

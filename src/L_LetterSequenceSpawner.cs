@@ -60,6 +60,10 @@ public class L_LetterSequenceSpawner : MonoBehaviour
 			
 			if (Array.IndexOf(clickableElements, target) == SequenceOrderList[stepIndex - 1])
 			{
+				// Every target stays off while the found item flies, until Spawn turns them on.
+				foreach (var element in clickableElements) {
+					element.GetComponent<Collider2D>().enabled = false;
+				}
 				StartCoroutine(ElementFoundCoroutine(target.transform, SequenceOrderList[stepIndex - 1] == 1));
 			}
 			else

@@ -133,7 +133,7 @@ public class Leaf : MonoBehaviour
         while (true)
         {
             desintegrationFx.Desintegration += 0.01f * Time.deltaTime * side * 100;
-            if (Mathf.Abs(desintegrationFx.Desintegration - maxNumber) < 0.025f)
+            if (side * (maxNumber - desintegrationFx.Desintegration) < 0.025f)
             {
                 Debug.LogFormat("Transition end!");
                 break;

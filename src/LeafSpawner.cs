@@ -65,8 +65,9 @@ public class LeafSpawner : MonoBehaviour{
                 if (GetLeafsCount() >= maxLeafsCount) good = false;
 
                 // This wait always lasts spawnDelay, because the branch is only reached when the
-                // count is at or above the cap; the spawn below still runs afterwards.
+                // count is at or above the cap; the count is then checked again before a spawn.
                 if(!good) yield return new WaitForSeconds(GetLeafsCount()<maxLeafsCount? 0.01f : spawnDelay);
+                if (!good) continue;
 
                 // X is uniform in [-RANDOM_X_LIMIT, RANDOM_X_LIMIT]; with 8.61 a leaf can appear
                 // anywhere from -8.61 to 8.61.

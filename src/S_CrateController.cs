@@ -85,10 +85,10 @@ public class S_CrateController : MonoBehaviour
         OnCrateClickEvent?.Invoke();
         
         // Only one door stays open at a time, which keeps the element from passing several open
-        // crates.
+        // crates; a locked crate keeps its door.
         foreach (S_Crate crate in Crates)
         {
-            if (crate != _crate)
+            if (crate != _crate && crate.Interactable)
             {
                 crate.CloseAtachedDoor();
             }

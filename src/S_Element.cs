@@ -54,12 +54,12 @@ public class S_Element : ObjectSequence {
 
     IEnumerator DoFXIntegration(int side, _2dxFX_DesintegrationFX desintegrationFx, bool good) {
         // Side 1 runs toward 1 at about 1 per second. Example: at 60 fps each step adds about
-        // 0.0167, and the loop ends within 0.025 of the target.
+        // 0.0167, and the loop ends within 0.025 of the target or past it.
         float maxNumber = side == 1 ? 1 : 0;
 
         while (true) {
             desintegrationFx.Desintegration += 0.01f * Time.deltaTime *side * 100f;
-            if (Mathf.Abs(desintegrationFx.Desintegration - maxNumber) < 0.025f) {
+            if (side * (maxNumber - desintegrationFx.Desintegration) < 0.025f) {
                 Debug.LogFormat("Transition end!");
                 break;
             }

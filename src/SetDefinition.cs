@@ -55,7 +55,9 @@ public class SetDefinition : MonoBehaviour
             // Names go to shapes by order; more shapes than names overruns the array.
             shape.AssignInfo(placeNameArray[count]);
             count++;
+            shape.OnShapeClickAction -= ShapeClicked;
             shape.OnShapeClickAction += ShapeClicked;
+            shape.OnCorrectShapeClicked -= CorrectShapeClickEvent;
             shape.OnCorrectShapeClicked += CorrectShapeClickEvent;
 
             shape.DoFxIntegration(0);

@@ -222,7 +222,7 @@ public class Soccer_TeamController : MonoBehaviour
     {
         if (type == MouseEventType.CLICK)
         {
-            if (matchDone)
+            if (matchDone || !selected)
             {
                 return;
             }

@@ -45,7 +45,7 @@ public class VowelsElement : ObjectSequence {
         float maxNumber = side == 1 ? 1 : 0;
         while (true) {
             desintegrationFx.Desintegration += 0.01f * Time.deltaTime * side * 100;
-            if (Mathf.Abs(desintegrationFx.Desintegration - maxNumber) < 0.025f) {
+            if (side * (maxNumber - desintegrationFx.Desintegration) < 0.025f) {
                 break;
             }
 

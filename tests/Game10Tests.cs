@@ -68,7 +68,7 @@ namespace Tests
         }
 
         [Fact]
-        public void UnclickedLeavesFallToTheirSideAndDissolveWhileATLeafIsAlwaysThere()
+        public void UnclickedLeavesFallToTheirSideAndDissolveWhileATLeafIsAlwaysThereUpToTheCap()
         {
             using var play = new Play("cap1game10");
             Leaf first = Object.FindObjectOfType<Leaf>();
@@ -77,6 +77,7 @@ namespace Tests
             {
                 play.Do("wait 0.5");
                 Assert.NotEmpty(Leaves(true));
+                Assert.InRange(Object.FindObjectsOfType<Leaf>().Length, 1, 4);
             }
             Assert.Equal(new Vector3(6 * side, -5, 0), first.transform.position);
             play.Do("wait 1.1");

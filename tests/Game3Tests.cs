@@ -48,7 +48,7 @@ namespace Tests
                 play.Do("click " + wanted[0], "wait 0.1");
                 Assert.True(OnDish(wanted[0]));
                 Assert.Equal(2, Face());
-                play.Do("click " + wanted[1], "wait 1");
+                Assert.Single(Regex.Matches(play.Do("click " + wanted[1], "wait 1"), "Product si done!"));
                 Assert.Equal(4, Object.FindObjectsOfType<BubuKitchener_ProductID>().Length);
                 Assert.Contains("GOOD!", play.Do("click " + RightHand(), "wait 1"));
             }

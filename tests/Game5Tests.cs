@@ -19,7 +19,7 @@ namespace Tests
             play.Do("wait 1");
             for (int i = 0; i < 5; i++)
             {
-                play.Do("click " + Open(1)[0].name, "wait 1.2");
+                play.Do("click " + Open(1)[0].name, "wait 2");
             }
             Assert.Contains("GAME DONE!", play.Output);
             Assert.DoesNotContain("END GAME BAD!", play.Output);

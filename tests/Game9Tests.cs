@@ -72,6 +72,18 @@ namespace Tests
         }
 
         [Fact]
+        public void TheOtherTargetTakesNoClickWhileTheFoundItemFlies()
+        {
+            using var play = new Play("cap1game9");
+            string wrong = Wrong();
+            play.Do("click " + Right());
+            Assert.Contains("Nothing to click named " + wrong, play.Do("click " + wrong));
+            Assert.Equal(3, Lives());
+            play.Do("wait 0.6");
+            Assert.Contains("[sound] good", play.Do("click " + Right()));
+        }
+
+        [Fact]
         public void AWrongTargetCostsALifeAndTakesNoClickAndTheLastOneLoses()
         {
             using var play = new Play("cap1game9");

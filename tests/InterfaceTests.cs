@@ -1,5 +1,6 @@
 using System.Linq;
 using EduUtils.Interface;
+using EduUtils.Interface.InterfacePlayList;
 using Scripts.Interface;
 using UnityEngine;
 using Xunit;
@@ -95,6 +96,15 @@ namespace Tests
             MovieConfig.Create("c1o1g.mp4", "Interface", "cap1game1", true, true, false, true, true, MovieConfig.MovieType.NORMAL);
             using var outro = new Play("Video");
             Assert.Contains("[scene] cap1game1", outro.Do("click restart", "wait 0.1"));
+        }
+
+        [Fact]
+        public void VideoWithActionListNavigationButNoChapterLoadsItsTarget()
+        {
+            ActionList.currentChapter = null;
+            MovieConfig.Create("c1o1g.mp4", "Interface", "cap1game1", true, true, false, true, true, MovieConfig.MovieType.NORMAL, true);
+            using var outro = new Play("Video");
+            Assert.Contains("[scene] Interface", outro.Do("wait 5.1"));
         }
 
         [Fact]

@@ -45,7 +45,7 @@ namespace Host
             manager.lifeHud = Lives();
             manager._elementGoodClickClip = Clip("good", 0.5f);
             manager._elementBadClickClip = Clip("bad", 0.5f);
-            manager.Set("setsSequences", sets).Set("toAsk", 2);
+            manager.Set("setsSequences", sets).Set("toAsk", 3);
         }
     }
 }

@@ -81,7 +81,7 @@ namespace Scripts.Interface
             {
                 loadScene(config.targetScene);
             }
-            else if(ActionList.currentChapter.CurrentAction.type != GenericAction.ActionType.PAUSE_BLUR || ActionList.currentChapter.CurrentAction.subType == ActionSubType.NONE_BLOCKING_OUTRO)
+            else if(ActionList.currentChapter == null || ActionList.currentChapter.CurrentAction.type != GenericAction.ActionType.PAUSE_BLUR || ActionList.currentChapter.CurrentAction.subType == ActionSubType.NONE_BLOCKING_OUTRO)
             {
                 // A PAUSE_BLUR action is advanced only when its subtype is NONE_BLOCKING_OUTRO.
                 // Otherwise the video ends without navigating.
