@@ -105,7 +105,7 @@ public class BearGameQuestionManager : MainGameScript
             if (lifeHud.decreaseLifes() <= 0)
             {
                 Debug.Log("END GAME BAD!");
-                die(0);
+                die(DIE_STATUS.BAD);
             }
         }
     }
@@ -115,7 +115,7 @@ public class BearGameQuestionManager : MainGameScript
         if (asked >= toAsk)
         {
             Debug.Log("END GAME GOOD!");
-            die(1);
+            die(DIE_STATUS.GOOD);
         }
         else
         {

@@ -148,7 +148,7 @@ public class BubuKitchenerMain : MainGameScript
 			if (lifeHud.decreaseLifes() <= 0)
 			{
 				Debug.Log("END GAME BAD!");
-				die(0);
+				die(DIE_STATUS.BAD);
 			}
 		}
 	}
@@ -156,6 +156,6 @@ public class BubuKitchenerMain : MainGameScript
 	void OnGameFinish()
 	{
 		// All requested dishes were judged, so the game ends with result 1.
-		die(1);
+		die(DIE_STATUS.GOOD);
 	}
 }

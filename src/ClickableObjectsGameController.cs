@@ -53,7 +53,7 @@ public class ClickableObjectsGameController : MainGameScript
             if(lifeHud.decreaseLifes() <= 0)
             {
                 Debug.Log("END GAME BAD!");
-                die(0);
+                die(DIE_STATUS.BAD);
             }
         }
     }
@@ -67,7 +67,7 @@ public class ClickableObjectsGameController : MainGameScript
         while (isAnySoundPlaying())
             yield return new WaitForEndOfFrame();
 
-        die(1);
+        die(DIE_STATUS.GOOD);
     }
     private bool isAnySoundPlaying()
     {

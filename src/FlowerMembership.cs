@@ -63,7 +63,7 @@ public class FlowerMembership : MainGameScript
             if(currentGardenIndex >= gardens.Length)
             {
                 Debug.Log("END GAME GOOD!");
-                die(1);
+                die(DIE_STATUS.GOOD);
                 return;
             }
             SpawnGarden();
@@ -107,7 +107,7 @@ public class FlowerMembership : MainGameScript
                     if(lifeHud.decreaseLifes() <= 0)
                     {
                         Debug.Log("END GAME BAD!");
-                        die(0);
+                        die(DIE_STATUS.BAD);
                     }
                     Debug.Log("Bad!");
                 }

@@ -74,7 +74,7 @@ public class I_FairyStart : MainGameScript
     private IEnumerator SoundDone(float delay)
     {
         yield return new WaitForSeconds(delay);
-        die(1);
+        die(DIE_STATUS.GOOD);
     }
 
     private void PlaySoundOnArrowClick(bool goodArrow)
@@ -87,7 +87,7 @@ public class I_FairyStart : MainGameScript
             if (lifeHud.decreaseLifes() <= 0)
             {
                 Debug.Log("END GAME BAD!");
-                die(0);
+                die(DIE_STATUS.BAD);
             }
         }
 

@@ -101,7 +101,7 @@ public class JarFruitManager : MainGameScript {
             crate.isDisabled = true;
             if (lifeHud.decreaseLifes() <= 0) {
                 Debug.Log("END GAME BAD!");
-                die(0);
+                die(DIE_STATUS.BAD);
             }
         }
     }
@@ -162,7 +162,7 @@ public class JarFruitManager : MainGameScript {
 
         // After the last entry in sequenceLevelCount, the game ends with result 1.
         if (levelIndex >= sequenceLevelCount.Length) {
-            die(1);
+            die(DIE_STATUS.GOOD);
             Debug.Log("END GAME DONE!");
             yield break;
         }

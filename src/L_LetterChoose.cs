@@ -45,7 +45,7 @@ public class L_LetterChoose : MainGameScript
 
     private void NoMoreElements()
     {
-		die(1);
+		die(DIE_STATUS.GOOD);
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ public class L_LetterChoose : MainGameScript
 		if (!good && lifeHud.decreaseLifes() <= 0)
 		{
 			Debug.Log("END GAME BAD!");
-			die(0);
+			die(DIE_STATUS.BAD);
 		}
 		
 		if (good)
@@ -94,7 +94,7 @@ public class L_LetterChoose : MainGameScript
 		if (asked >= toAsk )
 		{
 			_letterSpawner.spawn = false;
-			die(1);
+			die(DIE_STATUS.GOOD);
 		}
 	}
 }

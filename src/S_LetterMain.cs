@@ -76,7 +76,7 @@ public class S_LetterMain : MainGameScript
     {
         spawner.enabled = false;
         sManager.StopAll();
-        die(1);
+        die(DIE_STATUS.GOOD);
     }
 
     private void CrateClick()
@@ -101,7 +101,7 @@ public class S_LetterMain : MainGameScript
             {
                 Debug.Log("END GAME BAD!");
                 sManager.StopAll();
-                die( 0);
+                die(DIE_STATUS.BAD);
             }
         }
 

@@ -109,7 +109,7 @@ public class Soccer_TeamMain : MainGameScript
         if (asked>= toAsk)
         {
             Debug.Log("Game end done!");
-            die(1);
+            die(DIE_STATUS.GOOD);
             return;
         }
 
@@ -124,7 +124,7 @@ public class Soccer_TeamMain : MainGameScript
             if (lifeHud.decreaseLifes() <= 0)
             {
                 Debug.Log("End game bad!");
-                die(0);
+                die(DIE_STATUS.BAD);
             }
         }
     }

@@ -64,7 +64,7 @@ public class VowelsCountMain : MainGameScript {
         if (!good) {
             if(lifeHud.decreaseLifes() <= 0) {
                 Debug.Log("END GAME BAD!");
-                die(0);
+                die(DIE_STATUS.BAD);
             }
         }
     }
@@ -83,6 +83,6 @@ public class VowelsCountMain : MainGameScript {
     IEnumerator ExecuteAsync() {
         yield return new WaitForSeconds(2);
         Debug.Log("Done!");
-        die(1);
+        die(DIE_STATUS.GOOD);
     }
 }

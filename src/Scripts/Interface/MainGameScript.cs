@@ -37,7 +37,7 @@ namespace Scripts.Interface
             // The chapter part of the code is always 1, whatever the scene name.
             int cnumber = 1;
             string code = "c" + cnumber+"o" + gnumber;
-            if (state == 1)
+            if (state == DIE_STATUS.GOOD)
                 code += "g";
             else
                 code += "b";
