@@ -94,7 +94,7 @@ public class A_LetterElement : ObjectSequence
         {
             if (type == MouseEventType.ENTER)
             {
-                string songName = CurrentChild.GetComponent<ObjectSequence>().CurrentChild.name.ToString();
+                string songName = CurrentChild.GetComponent<ObjectSequence>().CurrentChild.name;
                 OnElementEnter?.Invoke(songName);
             }
             if (type == MouseEventType.EXIT)

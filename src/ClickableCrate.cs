@@ -17,7 +17,7 @@ public class ClickableCrate : ObjectSequence {
 
     public int CrateFruitIndex {
         get {
-            return (int)CurrentChildIndex;
+            return CurrentChildIndex;
         }
     }
 

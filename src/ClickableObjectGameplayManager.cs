@@ -136,7 +136,7 @@ public class ClickableObjectGameplayManager : MonoBehaviour
         imagesRandomizer.randomRule.addBlock(mainImageRandomizer.randomRule.getLastBlock());
 
         ClickableObjectSequence currentObj = clickableObjects[idx];
-        (currentObj).setCurrentChildIndex(mainImageRandomizer.randomRule.getLastBlock());
+        currentObj.setCurrentChildIndex(mainImageRandomizer.randomRule.getLastBlock());
 
         int count = 0;
         foreach (ClickableObjectSequence clickableObject in clickableObjects)

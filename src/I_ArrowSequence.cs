@@ -9,7 +9,7 @@ public class I_ArrowSequence : ObjectSequence
     {
         get 
         {
-            return ((int)CurrentChildIndex);
+            return CurrentChildIndex;
         }
     
     set
