@@ -32,8 +32,7 @@ public class L_FruitElementSequence : ObjectSequence
 	public void InitElement(int chidlIndex)
 	{
 		this.CurrentChild.GetComponent<ObjectSequence>().setCurrentChildIndex(chidlIndex);
-        Vector3 position = new Vector3(0, this.start_y, 0);
-        transform.position = position;
+        transform.position = new Vector3(0, this.start_y, 0);
         StartCoroutine(moveCoroutine());
 	}
 	

@@ -104,8 +104,7 @@ public class Leaf : MonoBehaviour
     /// </summary>
     void HandleTweenDone()
     {
-        bool state = LetterIndex == 0;
-        OnLeafStateChanged?.Invoke(state);
+        OnLeafStateChanged?.Invoke(LetterIndex == 0);
         KillMe();
     }
 

@@ -45,8 +45,7 @@ public class S_Crate : MonoBehaviour {
     public event Action<S_Crate, int> OnCrateClickAction;
     // Start is called before the first frame update
     void Start() {
-        var comp = gameObject.AddComponent<MouseEventSystem>();
-        comp.MouseEvent += OnCrateClick;
+        gameObject.AddComponent<MouseEventSystem>().MouseEvent += OnCrateClick;
     }
 
 

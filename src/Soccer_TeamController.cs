@@ -37,14 +37,12 @@ public class Soccer_TeamController : MonoBehaviour
     {
         foreach (SpriteRenderer sp in clickableShapes)
         {
-            var comp = sp.gameObject.AddComponent<SpriteMouseEvent>();
-            comp.MouseEvent += OnTeamShapeClick;
+            sp.gameObject.AddComponent<SpriteMouseEvent>().MouseEvent += OnTeamShapeClick;
         }
         
         foreach (ObjectSequence sitting in sittingPlayers)
         {
-            var comp = sitting.gameObject.AddComponent<SequenceMouseEvent>();
-            comp.MouseEvent += OnSittingPlayerClick;
+            sitting.gameObject.AddComponent<SequenceMouseEvent>().MouseEvent += OnSittingPlayerClick;
         }
 
         checkButton.AddComponent<MouseEventSystem>().MouseEvent += OnCheckButtonClick;
@@ -211,8 +209,7 @@ public class Soccer_TeamController : MonoBehaviour
 
             // Only the short team's players react to clicks, so the child can send a player back
             // to the bench from that side only.
-            var comp = sequence.gameObject.AddComponent<SequenceMouseEvent>();
-            comp.MouseEvent += OnTeamPlayerClick;
+            sequence.gameObject.AddComponent<SequenceMouseEvent>().MouseEvent += OnTeamPlayerClick;
         }
     }
 

@@ -24,8 +24,7 @@ public class VowelsCountMain : MainGameScript {
         if (vowelsSpanwer == null)
             throw new System.Exception("vowelsSpanwer is not assigned!");
 
-        var mouseEvtSystem = relistenButton.AddComponent<MouseEventSystem>();
-        mouseEvtSystem.MouseEvent += DoRelisten;
+        relistenButton.AddComponent<MouseEventSystem>().MouseEvent += DoRelisten;
 
         SoundManager.reset();
         _sManager = SoundManager.getInstance();

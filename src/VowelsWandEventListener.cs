@@ -23,8 +23,7 @@ public class VowelsWandEventListener : MonoBehaviour{
     public Action<VowelsWandEventListener> OnWandClickEvent;
 
     private void Start() {
-        var mouseEventSystem = gameObject.GetOrAddComponent<MouseEventSystem>();
-        mouseEventSystem.MouseEvent += OnWandClick;
+        gameObject.GetOrAddComponent<MouseEventSystem>().MouseEvent += OnWandClick;
         defaultPosition = transform.position;
     }
 
