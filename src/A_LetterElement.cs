@@ -35,7 +35,7 @@ public class A_LetterElement : ObjectSequence
     /// Dissolves the shape out (Desintegration goes toward 1) and stops hover sounds while it is
     /// hidden.
     /// </summary>
-    public void Integrate()
+    public void Desintegrate()
     {
         // The effect is looked up again each time because the active child changes between sets.
         desintegrationFX = CurrentChild.GetComponent<ObjectSequence>().CurrentChild.GetComponent<_2dxFX_DesintegrationFX>();
@@ -47,7 +47,7 @@ public class A_LetterElement : ObjectSequence
     /// <summary>
     /// Brings the shape back (Desintegration goes toward 0) and turns hover sounds on again.
     /// </summary>
-    public void Desintegrate()
+    public void Integrate()
     {
         captureMouseEvents = true;
 

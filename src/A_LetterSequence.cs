@@ -66,7 +66,7 @@ public class A_LetterSequence : MonoBehaviour
     /// </summary>
     private void LetterElement_OnElementClickEvent(A_LetterElement target)
     {
-        target.Integrate();
+        target.Desintegrate();
         if (target.isGoodElement)
         {
             itemsFound++;
@@ -137,7 +137,7 @@ public class A_LetterSequence : MonoBehaviour
             // randomizer each set.
             target.setCurrentChildIndex(target.isGoodElement ? 0 : 1);
             target.CurrentChild.GetComponent<ObjectSequence>().setCurrentChildIndex(target.isGoodElement ? goodElementChildRandomizer.getRandom() : badElementChildRandomizer.getRandom());
-            target.Desintegrate();
+            target.Integrate();
         }
 
         OnLevelLoad?.Invoke();
@@ -151,7 +151,7 @@ public class A_LetterSequence : MonoBehaviour
         foreach (var element in letterElements)
         {
             element.isGoodElement = false;
-            element.Integrate();
+            element.Desintegrate();
         }
         itemsFound = 0;
     }
