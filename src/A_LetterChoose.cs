@@ -33,7 +33,7 @@ public class A_LetterChoose : MainGameScript
         soundCLips = _sManager.addSounds(clips);
 
         letterSequence.OnGameEnd += LetterSequence_OnGameEnd;
-        letterSequence.OnShapeClick += GoodElementSelected;
+        letterSequence.OnShapeClick += OnShapeClick;
         letterSequence.OnElementEnter += OnElementMouseEnter;
         letterSequence.OnElementExit += OnElementMouseExit;
 
@@ -56,9 +56,9 @@ public class A_LetterChoose : MainGameScript
     }
 
     /// <summary>
-    /// Handles both right and wrong clicks despite the name; the bool says which.
+    /// Handles both right and wrong clicks; the bool says which.
     /// </summary>
-    void GoodElementSelected(bool matchDone, A_LetterElement target)
+    void OnShapeClick(bool matchDone, A_LetterElement target)
     {
         // Clicks that arrive after the game has ended must not cost lives or play sounds.
         if(gameIsDead)

@@ -72,13 +72,13 @@ public class BubuKitchener_LevelGenerator : MonoBehaviour
         // clicks be matched to the requested set.
         var productIDs = foodTypeSeqeunce.gameObject.GetComponentsInChildren<BubuKitchener_ProductID>(true);
 
-        foreach (var color in productIDs)
+        foreach (var productID in productIDs)
         {
             foreach (var product in clickableProducts)
             {
-                if (color.name.Equals(product.name))
+                if (productID.name.Equals(product.name))
                 {
-                    color.ID = product.ID;
+                    productID.ID = product.ID;
                 }
             }
         }
@@ -121,11 +121,11 @@ public class BubuKitchener_LevelGenerator : MonoBehaviour
             return;
         }
 
-        var condition = Array.IndexOf(getIDs(), ID) != -1;
+        var good = Array.IndexOf(getIDs(), ID) != -1;
 
-        OnProductClickEvent?.Invoke(condition);
+        OnProductClickEvent?.Invoke(good);
 
-        if (condition)
+        if (good)
         {
             var collapseFX = Instantiate(
                 productRemoveFX,
@@ -179,7 +179,7 @@ public class BubuKitchener_LevelGenerator : MonoBehaviour
             BubuKitchener_BubuController.Instance.SetBubuFace(0);
         }
 
-        product.HandleResult(condition);
+        product.HandleResult(good);
     }
 
     /// <summary>

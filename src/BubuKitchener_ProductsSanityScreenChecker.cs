@@ -120,16 +120,16 @@ public class BubuKitchener_ProductsSanityScreenChecker : MonoBehaviour
     {
         yield return new WaitForEndOfFrame();
 
-        var tween = gameObject.GetComponentsInChildren<DG.Tweening.DOTweenAnimation>();
+        var animations = gameObject.GetComponentsInChildren<DG.Tweening.DOTweenAnimation>();
 
-        foreach (var sc_tween in tween)
+        foreach (var animation in animations)
         {
-            sc_tween.tween.PlayBackwards();
+            animation.tween.PlayBackwards();
         }
 
-        foreach (var sc_tween in tween)
+        foreach (var animation in animations)
         {
-            while (sc_tween.tween.IsPlaying())
+            while (animation.tween.IsPlaying())
             {
                 yield return new WaitForEndOfFrame();
             }

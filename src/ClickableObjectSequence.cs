@@ -124,11 +124,11 @@ public class ClickableObjectSequence : ObjectSequence
         Vector3 mousePos2D = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // A zero direction makes this a point test at the cursor, returning the collider there, if
         // any.
-        var cols = Physics2D.Raycast(mousePos2D, Vector2.zero);
+        var hit = Physics2D.Raycast(mousePos2D, Vector2.zero);
 
-        if (cols.collider != null)
+        if (hit.collider != null)
         {
-            if (cols.collider.name == "char")
+            if (hit.collider.name == "char")
                 return true;
         }
 

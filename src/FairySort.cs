@@ -75,7 +75,7 @@ public class FairySort : MonoBehaviour
         // below, so there may be fewer than 3 rounds.
         goodElementsSequence = this.getLevelsSequence(3, 5);
 
-        goodElementsSequence = goodElementsSequence.Where((T) => T != 0).ToArray();
+        goodElementsSequence = goodElementsSequence.Where((count) => count != 0).ToArray();
 
         // The number of rounds to play equals the number of non-zero round counts.
         toAsk = goodElementsSequence.Length;

@@ -41,20 +41,20 @@ public class I_FairyStart : MainGameScript
         }
 
 
-        I_ConnectionPoint goodWayArrowSequence;
+        I_ConnectionPoint firstConnectionPoint;
         
         // Test mode allows forcing the start branch; pointIndex must be within the array.
         if (testMode)
-            goodWayArrowSequence = _firstConnectionPoints[pointIndex];
+            firstConnectionPoint = _firstConnectionPoints[pointIndex];
         else
-            goodWayArrowSequence = UnityEngine.Random.value >= 0.5f ? _firstConnectionPoints[0] : _firstConnectionPoints[1];
+            firstConnectionPoint = UnityEngine.Random.value >= 0.5f ? _firstConnectionPoints[0] : _firstConnectionPoints[1];
         
         // Arrows are activated only once the fairy has reached the first point.
-        _fairy.transform.DOMove(goodWayArrowSequence.transform.position, .5f)
+        _fairy.transform.DOMove(firstConnectionPoint.transform.position, .5f)
             .SetEase(Ease.OutExpo)
             .OnComplete(() =>
             {
-                goodWayArrowSequence.ActivatePoint();
+                firstConnectionPoint.ActivatePoint();
             });
     }
 

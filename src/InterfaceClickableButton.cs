@@ -116,8 +116,8 @@ public class InterfaceClickableButton : MonoBehaviour
                 OnButtonEnter(this);
             }
 
-            rotateTween = transform.DOScale(overScale, scaleSpeed);
-            scaleTween = transform.DORotate(new Vector3(0, 0, rotation), rotationSpeed);
+            scaleTween = transform.DOScale(overScale, scaleSpeed);
+            rotateTween = transform.DORotate(new Vector3(0, 0, rotation), rotationSpeed);
         }
 
         if (type == MouseEventType.EXIT)

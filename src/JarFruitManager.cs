@@ -144,13 +144,13 @@ public class JarFruitManager : MainGameScript {
         // Polls every frame until every jar has finished dissolving, so the next order is not
         // loaded over running transitions.
         while (true) {
-            bool flag = true;
+            bool jarsDone = true;
 
             foreach (var jar in jarSequences)
                 if (jar.inTransition)
-                    flag = false;
+                    jarsDone = false;
 
-            if (flag)
+            if (jarsDone)
                 break;
 
             yield return null;

@@ -32,13 +32,13 @@ public class LeafGameMain : MainGameScript
 
         leafSpawner.StartSpawn();
         leafSpawner.OnGameDeadDelegate += LeafGameDone;
-        leafSpawner.OnElementClickEvent += OnGoodClick;
+        leafSpawner.OnElementClickEvent += OnElementClick;
     }
 
     /// <summary>
-    /// This handles wrong clicks as well; good selects the sound. Only wrong clicks cost a life.
+    /// Handles right and wrong clicks; good selects the sound. Only wrong clicks cost a life.
     /// </summary>
-    private void OnGoodClick(bool good)
+    private void OnElementClick(bool good)
     {
         if (gameIsDead)
         {

@@ -118,9 +118,9 @@ public class Soccer_TeamController : MonoBehaviour
             {
                 Debug.Log("Selected good team!");
                 OnSideClick?.Invoke(true);
-                foreach (ObjectSequence k in sittingPlayers)
+                foreach (ObjectSequence player in sittingPlayers)
                 {
-                    k.gameObject.SetActive(true);
+                    player.gameObject.SetActive(true);
                 }
 
                 foreach (SpriteRenderer sp in clickableShapes)
