@@ -39,14 +39,12 @@ public class CanHolder : MonoBehaviour
 
     public void IncreaseLayer()
     {
-        SpriteRenderer spR = GetComponent<SpriteRenderer>();
-        spR.sortingOrder++;
+        GetComponent<SpriteRenderer>().sortingOrder++;
     }
 
     public void ResetLayer()
     {
-        SpriteRenderer spR = GetComponent<SpriteRenderer>();
-        spR.sortingOrder--;
+        GetComponent<SpriteRenderer>().sortingOrder--;
     }
 
     public void OnTweenComplete()

@@ -82,11 +82,10 @@ public class GameButton : MonoBehaviour
         {
 			// Ignores clicks while a navigation is still loading.
 			if (Navigator.getInstance().isLoading) { return; }
-			var movieType = MovieConfig.MovieType.NORMAL;
             var movieName = "c1i" + int.Parse(gameObject.name.Replace("game", "")) + ".mp4";
             var gameId = "cap1game" + int.Parse(gameObject.name.Replace("game", ""));
 
-            MovieConfig.Create(movieName, gameId, "Interface", true, true, false, false, false, movieType);
+            MovieConfig.Create(movieName, gameId, "Interface", true, true, false, false, false, MovieConfig.MovieType.NORMAL);
 
             NavigationEventSystem.getInstance().dispatchNavivigationStartEvent(new NavigationEventParams(NavigationEventParams.EventType.START,
                                             NavigationEventParams.NavigationTargetType.MOVIE
@@ -94,9 +93,7 @@ public class GameButton : MonoBehaviour
         }
         else
         {
-            var movieType = MovieConfig.MovieType.NORMAL;
-
-            MovieConfig.Create("intro.mp4", "Interface", "Interface", true, true, false, false, false, movieType);
+            MovieConfig.Create("intro.mp4", "Interface", "Interface", true, true, false, false, false, MovieConfig.MovieType.NORMAL);
 
             NavigationEventSystem.getInstance().dispatchNavivigationStartEvent(new NavigationEventParams(NavigationEventParams.EventType.START,
                                 NavigationEventParams.NavigationTargetType.MOVIE
